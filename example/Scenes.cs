@@ -1,0 +1,39 @@
+// The scenes that the engine would load from its scene files, built from the objects that the
+// scripts look up or have wired; art, meshes and layout are left out.
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Scenes
+{
+    public static void Register()
+    {
+        Engine.scenes["MainMenu"] = MainMenu;
+    }
+
+    static GameObject Make(string name, bool active = true, string tag = "Untagged", GameObject parent = null)
+    {
+        GameObject go = new GameObject(name) { tag = tag };
+        go.transform.parent = parent == null ? null : parent.transform;
+        go.SetActive(active);
+        return go;
+    }
+
+    // One object a named field of the script, a Text for a Text field, set into that field.
+    static void Wire(MonoBehaviour script, bool active, GameObject parent, params string[] fields)
+    {
+        foreach (string name in fields)
+        {
+            FieldInfo field = script.GetType().GetField(name);
+            GameObject go = Make(name, active, "Untagged", parent);
+            field.SetValue(script, field.FieldType == typeof(Text) ? go.AddComponent<Text>() : (object)go);
+        }
+    }
+
+    static void MainMenu()
+    {
+        MainPanelScript menu = Make("MainPanel").AddComponent<MainPanelScript>();
+        Wire(menu, false, null, "SettingsPanel", "QualityPanel", "ControlPanel");
+        Wire(menu, true, null, "Buttons", "LoadingPanel");
+    }
+}

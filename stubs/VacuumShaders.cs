@@ -1,0 +1,2 @@
+// Stand-in for an asset's namespace that Jobs and JointController1 import and never use.
+namespace VacuumShaders.TerrainToMesh { }
