@@ -9,6 +9,8 @@ public static class Scenes
     public static void Register()
     {
         Engine.scenes["MainMenu"] = MainMenu;
+        Engine.scenes["CarSelection"] = CarSelectionScene;
+        Engine.scenes["LevelSelection"] = LevelSelectionScene;
     }
 
     static GameObject Make(string name, bool active = true, string tag = "Untagged", GameObject parent = null)
@@ -35,5 +37,22 @@ public static class Scenes
         MainPanelScript menu = Make("MainPanel").AddComponent<MainPanelScript>();
         Wire(menu, false, null, "SettingsPanel", "QualityPanel", "ControlPanel");
         Wire(menu, true, null, "Buttons", "LoadingPanel");
+    }
+
+    static void CarSelectionScene()
+    {
+        CarSelection selection = Make("CarSelection").AddComponent<CarSelection>();
+        selection.Cars = new[] { Make("Car0"), Make("Car1", false) };
+        Wire(selection, false, null, "SettingsPanel", "QualityPanel", "ControlPanel", "BuyButton", "ADBS");
+        Wire(selection, true, null, "Buttons", "CarScrollButtons", "BuyPanel", "NextButton");
+        TotalCoins coins = Make("TotalCoins").AddComponent<TotalCoins>();
+        Wire(coins, true, coins.gameObject, "totalCoinsText");
+    }
+
+    static void LevelSelectionScene()
+    {
+        LevelSelection levels = Make("LevelSelection").AddComponent<LevelSelection>();
+        Wire(levels, true, null, "L2", "L3", "L4", "L5", "L6", "L7", "L8", "L9", "L10");
+        Wire(levels, false, null, "Loading");
     }
 }

@@ -111,7 +111,7 @@ public class CarSelection : MonoBehaviour
                 ControlPanel.SetActive(true);
                 break;
 
-            case "Steerng":
+            case "Steering":
                 // The two RCC flags pick one steering mode; with both false, on-screen buttons are
                 // used.
                 RCC_Settings.Instance.useSteeringWheelForSteering = true;
@@ -161,10 +161,10 @@ public class CarSelection : MonoBehaviour
                 {
                    TotalCoins._instance.SubtractCoins(P1Cost);
                     BuyPanel.SetActive(false);
-                    NextButton.SetActive(true);
                     // The unlock flag key is the index followed by "Purchased", so car 1 is stored
                     // as "1Purchased"; ShowCarInfo reads the same key.
                     PlayerPrefs.SetInt(PlayerIndex + "Purchased", 1);
+                    ShowCarInfo();
                 }
                 else
                 {
@@ -175,8 +175,8 @@ public class CarSelection : MonoBehaviour
                     // runs; no coins are taken on this path.
                     ADManager._instance.showVideo(() => {
                         BuyPanel.SetActive(false);
-                        NextButton.SetActive(true);
                         PlayerPrefs.SetInt(PlayerIndex + "Purchased", 1);
+                        ShowCarInfo();
                     }, null);
                 }
                 break;
