@@ -5,7 +5,7 @@ using UnityEngine;
 public class JointBreak : MonoBehaviour {
 
 	void Start () {
-		
+		StartCoroutine(crate());
 	}
 
 	/// <summary>

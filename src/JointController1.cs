@@ -53,9 +53,7 @@ public class JointController1 : MonoBehaviour
 
     void textDisappear()
 	{
-		// This disables the text component instead of emptying its string, so later text set on it
-		// stays hidden.
-		GUIController.instance.ScreenMessageText.enabled = false;
+		GUIController.instance.ScreenMessageText.text = "";
 	}
 
 	void OnJointBreak (float breakForce)
