@@ -125,6 +125,8 @@ public class GamePlayTests
         Assert.NotEqual(start.x, GameObject.Find("OrbitCamera").transform.position.x);
         Run("wait 0.2");
         Assert.True(Shown("LevelCompletePanel"));
+        Run("call GUIController OnButtonClick Home", "call MainPanelScript OnButtonClick Play", "wait 0.1");
+        Assert.Equal("250", Get<Text>("totalCoinsText").text);
     }
 
     [Theory]
