@@ -47,18 +47,10 @@ namespace UnityEngine
             return original is GameObject ? (T)(object)clone : (T)(object)clone.components[source.components.IndexOf((Component)(object)original)];
         }
 
-        public static void Destroy(Object obj)
+        public static void Destroy(GameObject obj)
         {
-            if (obj is GameObject go)
-            {
-                go.destroyed = true;
-                Engine.objects.Remove(go);
-            }
-            else if (obj is Component c)
-            {
-                c.destroyed = true;
-                c.gameObject.components.Remove(c);
-            }
+            obj.destroyed = true;
+            Engine.objects.Remove(obj);
         }
     }
 
@@ -281,7 +273,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { Set(key, value); }
         public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
 
         public static void DeleteKey(string key)
         {
@@ -373,7 +364,8 @@ namespace UnityEngine
         }
     }
 
-    // No device: a source plays its clip until Pause, a one-shot for its clip's length of scaled time.
+    // No device: a source plays until Pause; a one-shot is kept as its clip and plays for the clip's
+    // length of scaled time.
     public class AudioSource : Behaviour
     {
         public AudioClip clip;

@@ -50,7 +50,7 @@ public class InPlayTests
         Assert.True(Shown("LevelCompletePanel"));
         Assert.Equal(ads + 1, ADManager._instance.interstitials);
         Run("call GUIController OnButtonClick Delete");
-        Assert.False(PlayerPrefs.HasKey("LevelToLoad"));
+        Assert.Equal(-1, PlayerPrefs.GetInt("LevelToLoad", -1));
         Run("call GUIController OnButtonClick LevelSelection");
         Assert.Equal("LevelSelection", Engine.sceneName);
     }
