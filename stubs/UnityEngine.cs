@@ -536,17 +536,14 @@ namespace UnityEngine
             foreach (Routine r in routines.ToList())
             {
                 r.wait -= r.realtime ? dt : Time.deltaTime;
-                if (r.owner.IsDestroyed || r.wait > 0)
-                {
-                    if (r.owner.IsDestroyed)
-                        routines.Remove(r);
-                }
-                else if (r.method != null)
+                if (r.owner.IsDestroyed)
+                    routines.Remove(r);
+                else if (r.wait <= 0 && r.method != null)
                 {
                     routines.Remove(r);
                     Call(r.owner, r.method);
                 }
-                else if (!Resume(r))
+                else if (r.wait <= 0 && !Resume(r))
                     routines.Remove(r);
             }
             GUI.boxes.Clear();
