@@ -12,13 +12,12 @@ public class Crates : MonoBehaviour
 
     void OnCollisionEnter(Collision other )
     {
-        // Any contact with a Ground-tagged object fails the level.
-        if (other.gameObject.tag == "Ground")
+        // The first contact with a Ground-tagged object, while the truck is still under control,
+        // fails the level.
+        if (other.gameObject.tag == "Ground" && RCC_CarControllerV3.instance.canControl)
         {
             GUIController.instance.StopTimer = true;
             RCC_CarControllerV3.instance.canControl = false;
-            // Each new Ground contact starts another delay, so the fail panel and ad call can
-            // repeat.
             StartCoroutine(LoadAfterDelay());
             GUIController.instance.DashBoardPanel.SetActive(false);
 

@@ -36,8 +36,6 @@ public class Jobs : MonoBehaviour
         {
         }
         TruckBody = GetComponent<Rigidbody>();
-        // Speed is read once here. The JobBox1 check compares against this stored value, not the
-        // truck's current speed.
         speed = GetComponent<RCC_CarControllerV3>().speed;
     }
 
@@ -56,6 +54,8 @@ public class Jobs : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
+        // The JobBox1 check compares the truck's speed as it enters.
+        speed = GetComponent<RCC_CarControllerV3>().speed;
         if (other.gameObject.tag == "JobBox1" && speed<10)
         {
             GUIController.instance.ShowJobs.SetActive(true);

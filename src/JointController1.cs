@@ -45,10 +45,9 @@ public class JointController1 : MonoBehaviour
             GUIController.instance.timer = true;
             FinishPoint.GetComponent<BoxCollider>().enabled = true;
             this.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+            Pointer.SetActive(false);
+            Miror.SetActive(false);
         }
-        // These two lines run for any collider that enters, not only the player.
-        Pointer.SetActive(false);
-        Miror.SetActive(false);
     }
 
     void textDisappear()

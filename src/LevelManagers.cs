@@ -47,14 +47,14 @@ public class LevelManagers : MonoBehaviour
 	}
 
 	/// <summary>
-	/// This is polled every frame, so while levelfail is true a new delayed coroutine starts each
-	/// frame.
+	/// This is polled every frame; adbool lets the delayed fail coroutine start only once.
 	/// </summary>
 	public void LevelFail()
     {
 		fail = GUIController.instance.levelfail;
-		if (fail)
+		if (fail && adbool)
 		{
+			adbool = false;
 			RCC_CarControllerV3.instance.canControl = false;
 			StartCoroutine(LoadAfterDelay());
 		}

@@ -60,9 +60,7 @@ public class LevelSelection : MonoBehaviour {
 			Invoke ("LateGame", 5.0f);
 			PlayerPrefs.SetInt ("LevelToLoad", 3);
 			PlayerPrefs.SetFloat ("LevelTime", 180);
-			// This second write replaces the 180 above, so level 3 stores 500 seconds while
-			// TargetTime still reads "3:00".
-			PlayerPrefs.SetFloat ("LevelTime", 500);
+			PlayerPrefs.SetFloat ("LevelTime", 180);
 			PlayerPrefs.SetString ("TargetTime", "3:00");
             PlayerPrefs.SetInt("Prize1", 400);
             PlayerPrefs.SetString("Cargo1", "原木");
@@ -106,7 +104,7 @@ public class LevelSelection : MonoBehaviour {
             Loading.SetActive (true);
 			Invoke ("LateGame", 5.0f);
 			PlayerPrefs.SetInt ("LevelToLoad", 7);
-			PlayerPrefs.SetFloat ("LevelTime", 370);
+			PlayerPrefs.SetFloat ("LevelTime", 320);
 			PlayerPrefs.SetString ("TargetTime", "5:20");
             PlayerPrefs.SetInt("Prize1", 700);
             PlayerPrefs.SetString("Cargo1", "原木");
@@ -118,7 +116,7 @@ public class LevelSelection : MonoBehaviour {
 			Invoke ("LateGame", 5.0f);
 			PlayerPrefs.SetInt ("LevelToLoad", 8);
 			PlayerPrefs.SetFloat ("LevelTime", 370);
-			// 370 seconds is 6:10 as text, while level 7 pairs the same 370 with "5:20".
+			// 370 seconds is 6:10 as text.
 			PlayerPrefs.SetString ("TargetTime", "6:10");
             PlayerPrefs.SetInt("Prize1", 750);
             PlayerPrefs.SetString("Cargo1", "原木");

@@ -28,8 +28,9 @@ public class Terraintexture : MonoBehaviour {
 	float[] GetTextureMix(Vector3 WorldPos)
 	{
 		// calculate which splat map cell the worldPos falls within (ignoring y)
-		int mapX 	= (int) ((WorldPos.x - terrainPos.x) / terrainData.size.x * terrainData.alphamapWidth);
-		int mapZ 	= (int) ((WorldPos.z  - terrainPos.z) / terrainData.size.z * terrainData.alphamapHeight);
+		// (clamped to the map's edge cells, so a position off the terrain reads the nearest edge)
+		int mapX 	= Mathf.Clamp((int) ((WorldPos.x - terrainPos.x) / terrainData.size.x * terrainData.alphamapWidth), 0, terrainData.alphamapWidth - 1);
+		int mapZ 	= Mathf.Clamp((int) ((WorldPos.z  - terrainPos.z) / terrainData.size.z * terrainData.alphamapHeight), 0, terrainData.alphamapHeight - 1);
 		// get the splat data for this cell as a 1x1xN 3d array (where N = number of textures)
 		float[,,] splatmapData 	= terrainData.GetAlphamaps (mapX, mapZ, 1, 1);
 		// extract the 3D array data to a 1D array:

@@ -228,6 +228,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Floor(float f) { return (float)Math.Floor(f); }
+        public static int Clamp(int value, int min, int max) { return Math.Max(min, Math.Min(value, max)); }
     }
 
     public static class Debug

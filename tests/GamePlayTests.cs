@@ -35,6 +35,10 @@ public class GamePlayTests
     public void TheJobBoxOffersJobsAndSpawnsTheChosenCargo()
     {
         PlayLevel(1);
+        Get<RCC_CarControllerV3>("Truck1(Clone)").speed = 40;
+        Run("enter Truck1(Clone) JobBox1");
+        Assert.False(Shown("ShowJobs"));
+        Get<RCC_CarControllerV3>("Truck1(Clone)").speed = 5;
         Run("enter Truck1(Clone) JobBox1");
         Assert.True(Shown("ShowJobs"));
         Assert.Equal(0, Time.timeScale);
@@ -97,6 +101,7 @@ public class GamePlayTests
         PlayLevel(1);
         TakeJob(1);
         Run("enter Truck1(Clone) LogsCargo(Clone)", "wait 100.1");
+        int ads = ADManager._instance.interstitials;
         Assert.Equal("00:00", Get<Text>("DisplayTimeText").text);
         Assert.True(GUIController.instance.StopTimer);
         Run("wait 2.8");
@@ -104,6 +109,8 @@ public class GamePlayTests
         Run("wait 0.3");
         Assert.True(Shown("LevelFailPanel"));
         Assert.False(RCC_CarControllerV3.instance.canControl);
+        Run("wait 5");
+        Assert.Equal(ads + 1, ADManager._instance.interstitials);
     }
 
     [Fact]

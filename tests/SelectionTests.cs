@@ -115,7 +115,7 @@ public class SelectionTests
         Run("call LevelSelection OnButtonClick 3");
         Assert.True(Shown("Loading"));
         Assert.Equal(3, PlayerPrefs.GetInt("LevelToLoad"));
-        Assert.Equal(500f, PlayerPrefs.GetFloat("LevelTime"));
+        Assert.Equal(180f, PlayerPrefs.GetFloat("LevelTime"));
         Assert.Equal("3:00", PlayerPrefs.GetString("TargetTime"));
         Assert.Equal(400, PlayerPrefs.GetInt("Prize1"));
         Assert.Equal("原木", PlayerPrefs.GetString("Cargo1"));
