@@ -18,7 +18,7 @@ public class Jobs : MonoBehaviour
     public bool adbool;
     public bool connected;
     int index;
-    GameObject Miror;
+    GameObject Mirror;
     GameObject FinishPoint;
     bool engine;
     public bool doOnce = true;

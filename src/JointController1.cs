@@ -15,14 +15,14 @@ public class JointController1 : MonoBehaviour
 	public GameObject FinishPoint;
 	public GameObject targetArea;
     public GameObject Pointer;
-    GameObject Miror;
+    GameObject Mirror;
     
 
 	public void Start()
 	{
 		act = false;
 		instance = this;
-        Miror = GameObject.FindGameObjectWithTag("Mirror");
+        Mirror = GameObject.FindGameObjectWithTag("Mirror");
         // Objects tagged Player, Finish and Mirror must exist at Start. If Mirror is missing, the
         // SetActive call in OnTriggerEnter throws.
         rb = GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>();
@@ -46,7 +46,7 @@ public class JointController1 : MonoBehaviour
             FinishPoint.GetComponent<BoxCollider>().enabled = true;
             this.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
             Pointer.SetActive(false);
-            Miror.SetActive(false);
+            Mirror.SetActive(false);
         }
     }
 
