@@ -52,7 +52,7 @@ public class CargoSpawn : MonoBehaviour
             // even when the source object is not.
             Trailer1 = Instantiate(Trailer1, Trailer1Position[level].position, Trailer1Position[level].transform.rotation);
             Trailer1.SetActive(true);
-            spawn = true; ;
+            spawn = true;
 
 
         }

@@ -13,7 +13,7 @@ public class WaterSplash : MonoBehaviour {
         {
             // This runs on every physics step while the contact lasts, so a new particle system is
             // spawned each step. Nothing here destroys them.
-            dest = Instantiate(destroyParticles, transform.position, Quaternion.identity) as ParticleSystem;
+            dest = Instantiate(destroyParticles, transform.position, Quaternion.identity);
             dest.Play();
         }
     }
